@@ -60,8 +60,8 @@ namespace DrawMethod_BBT_Z_TM_R_0
                     // element, so the array must stay contiguous and its length must match.
                     var plineId1 = CCreateObject.CreatePline(ref points1[0], points1.Length, true);
                     var plineId2 = CCreateObject.CreatePline(ref points2[0], points2.Length, true);
-                    ulong[] castArray = { plineId1, plineId2 };
-                    var id = CCreateObject.LoftSolid(ref castArray[0], castArray.Length);
+                    ulong[] plineIds = { plineId1, plineId2 };
+                    var id = CCreateObject.LoftSolid(ref plineIds[0], plineIds.Length);
                     // The outlines are deleted only after the loft has used them, leaving just the
                     // solid.
                     CCreateObject.ObjectDelete(plineId1);
